@@ -36,6 +36,7 @@ namespace TelviNo
                 if (_Text != value)
                 {
                     _Text = value;
+                    SetValue(TextProperty, value);
                 }
             }
         }
