@@ -87,7 +87,8 @@ namespace TelviNo
             MYtimer.Tick += MYtimer_Tick;
             MYtimer.Interval = TimeSpan.FromMilliseconds(100);
             MYtimer.Start();
-
+            Loaded += (sender, e) => MYtimer.Start(); // Restarts the timer when placed in a window again
+            Unloaded += (sender, e) => MYtimer.Stop(); // Stops ticking once removed from the window
 
             TextToScroll.Visibility = Visibility.Hidden; // To avoid viewing at start
         }
