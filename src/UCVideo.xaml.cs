@@ -69,15 +69,15 @@ namespace TelviNo
 
         public static readonly DependencyProperty IsMutedProperty = DependencyProperty.Register("IsMuted", typeof(bool), typeof(UCVideo));
 
-        private bool _IsMutedProperty = false;
+        private bool _IsMuted = false;
         public bool IsMuted
         {
-            get { return _IsMutedProperty; }
+            get { return _IsMuted; }
             set
             {
-                if (_IsMutedProperty != value)
+                if (_IsMuted != value)
                 {
-                    _IsMutedProperty = value;
+                    _IsMuted = value;
                     // Pushes the value to the dependency property that the MediaElement's IsMuted
                     // binding reads.
                     SetValue(IsMutedProperty, value);
