@@ -107,7 +107,7 @@ namespace TelviNo
                     {
                         double TotalWidth;
                         double TextWidth;
-                        double SecondsArouondScreen;
+                        double SecondsAroundScreen;
 
                         TextWidth = TextToScroll.ActualWidth * -1;
                         // TextWidth is negative, so this adds the text width to the control width:
@@ -115,11 +115,11 @@ namespace TelviNo
                         TotalWidth = this.ActualWidth - TextWidth;
 
                         // This procc to keep speed constantly or low as possible
-                        SecondsArouondScreen = this.Delay * (5 * (TotalWidth / 1000));
+                        SecondsAroundScreen = this.Delay * (5 * (TotalWidth / 1000));
 
                         animText.From = this.ActualWidth;
                         animText.To = TextToScroll.ActualWidth * -1; // To begin the other side
-                        animText.Duration = TimeSpan.FromSeconds(SecondsArouondScreen);
+                        animText.Duration = TimeSpan.FromSeconds(SecondsAroundScreen);
                         animText.RepeatBehavior = RepeatBehavior.Forever;
 
                         // Replaces any running animation on X, so each restart begins again from
